@@ -197,9 +197,9 @@ public partial class MainWindow: Gtk.Window
 
 	//EVENTS
 	///Timer
-	protected virtual void OnTimedEvent (Object source, ElapsedEventArgs e)
+	protected virtual void OnTimedEvent (object source, ElapsedEventArgs e)
 	{
-		SetNextBackground();
+		Gtk.Application.Invoke (delegate { SetNextBackground(); });
 	}
 
 	///source
