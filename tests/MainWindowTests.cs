@@ -64,6 +64,12 @@ namespace WallShuffle.Tests
             return (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(win);
         }
 
+        int[] Spins()
+        {
+            return new[] { Widget<SpinButton>("spinbuttonhrs").ValueAsInt,
+                Widget<SpinButton>("spinbuttonmin").ValueAsInt, Widget<SpinButton>("spinbuttonsec").ValueAsInt };
+        }
+
         static bool PumpUntil(Func<bool> done, int msec)
         {
             DateTime end = DateTime.Now.AddMilliseconds(msec);
@@ -101,8 +107,7 @@ namespace WallShuffle.Tests
         {
             Open("hrs=1\nmin=2\nno equals sign\ncolour=blue\nsec=3\npath=" + dir + "\nshowtrayicon=True\n");
 
-            Assert.AreEqual(new[] { 1, 2, 3 }, new[] { Widget<SpinButton>("spinbuttonhrs").ValueAsInt,
-                Widget<SpinButton>("spinbuttonmin").ValueAsInt, Widget<SpinButton>("spinbuttonsec").ValueAsInt });
+            Assert.AreEqual(new[] { 1, 2, 3 }, Spins());
             Assert.AreEqual(new[] { 1, 2, 3 }, new[] { MainWindow.interval.hrs, MainWindow.interval.min, MainWindow.interval.sec });
             Assert.AreEqual(3723000, MainWindow.interval.timer.Interval);
             Assert.AreEqual(dir, MainWindow.background.path);
@@ -123,8 +128,7 @@ namespace WallShuffle.Tests
             Close();
             Open(null);
 
-            Assert.AreEqual(new[] { 2, 0, 7 }, new[] { Widget<SpinButton>("spinbuttonhrs").ValueAsInt,
-                Widget<SpinButton>("spinbuttonmin").ValueAsInt, Widget<SpinButton>("spinbuttonsec").ValueAsInt });
+            Assert.AreEqual(new[] { 2, 0, 7 }, Spins());
             Assert.AreEqual(pics, MainWindow.background.path);
             Assert.IsTrue(Widget<CheckButton>("checkbuttonvisibletray").Active);
         }
