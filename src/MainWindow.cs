@@ -32,6 +32,9 @@ public partial class MainWindow: Gtk.Window
 
 		//set default values		
 		InterpretIniFile(ReadIniFile());
+		// A zero total would leave the timer at its 100 ms default, so it starts at 10 minutes, as
+		// in the shipped config.ini.
+		if(interval.to_msec () == 0) interval.min = 10;
 
 		// Timer
 		interval.timer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
@@ -83,6 +86,7 @@ public partial class MainWindow: Gtk.Window
 		quitMenuItem.Image = nextIcon;
 		popupMenu.Add (quitMenuItem);
 		quitMenuItem.Activated += delegate {
+			SaveIniFile ();
 			Gtk.Application.Quit ();
 		};
 
@@ -129,7 +133,7 @@ public partial class MainWindow: Gtk.Window
 		foreach (string line in param) {
 			if(line.Split ('=').Length < 2) continue;
 			string key = line.Split ('=') [0];
-			string value = line.Split ('=') [1];
+			string value = line.Substring (line.IndexOf ('=') + 1);
 			if (key == "hrs")
 				interval.hrs = Convert.ToInt32 (value);
 			else if (key == "min")

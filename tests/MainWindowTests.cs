@@ -112,25 +112,45 @@ namespace WallShuffle.Tests
             Assert.AreEqual(3723000, MainWindow.interval.timer.Interval);
             Assert.AreEqual(dir, MainWindow.background.path);
             Assert.IsTrue(Widget<CheckButton>("checkbuttonvisibletray").Active);
+
+            Close();
+            File.Delete("config.ini");
+            Open(null);
+            Assert.AreEqual(new[] { 0, 10, 0 }, Spins());
+            Assert.AreEqual(600000, MainWindow.interval.timer.Interval);
         }
 
         [Test]
-        public void CloseSavesSettingsThatTheNextStartReads()
+        public void CloseAndTrayQuitSaveSettingsThatTheNextStartReads()
         {
             string pics = Folder("pics");
-            Open(Ini("hrs=2\nmin=0\nsec=0", pics));
-            Widget<CheckButton>("checkbuttonvisibletray").Active = true;
-            Widget<SpinButton>("spinbuttonsec").Value = 7;
+            foreach (bool tray in new[] { false, true })
+            {
+                Open(Ini("hrs=2\nmin=0\nsec=0", pics));
+                Widget<CheckButton>("checkbuttonvisibletray").Active = true;
+                Widget<SpinButton>("spinbuttonsec").Value = 7;
 
-            Gdk.Event delete = Gdk.EventHelper.New(Gdk.EventType.Delete);
-            GLib.Idle.Add(delegate { win.ProcessEvent(delete); return false; });
-            Application.Run();
-            Close();
-            Open(null);
+                Gdk.Event delete = Gdk.EventHelper.New(Gdk.EventType.Delete);
+                GLib.Idle.Add(delegate {
+                    if (!tray)
+                        win.ProcessEvent(delete);
+                    else
+                    {
+                        GLib.Signal.Emit((StatusIcon)typeof(MainWindow).GetField("trayIcon", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "popup-menu", 3u, 0u);
+                        Menu menu = (Menu)Array.FindLast(Gtk.Window.ListToplevels(), w => w.Child is Menu).Child;
+                        ((MenuItem)menu.Children[0]).Activate();
+                    }
+                    return false;
+                });
+                Application.Run();
+                Close();
+                Open(null);
 
-            Assert.AreEqual(new[] { 2, 0, 7 }, Spins());
-            Assert.AreEqual(pics, MainWindow.background.path);
-            Assert.IsTrue(Widget<CheckButton>("checkbuttonvisibletray").Active);
+                Assert.AreEqual(new[] { 2, 0, 7 }, Spins(), "tray: " + tray);
+                Assert.AreEqual(pics, MainWindow.background.path);
+                Assert.IsTrue(Widget<CheckButton>("checkbuttonvisibletray").Active);
+                Close();
+            }
         }
 
         [Test]

@@ -84,7 +84,7 @@ namespace WallShuffle
             {
                 System.Console.WriteLine(e.Message);
             }
-
+            proc.Dispose();
         }
 
         /// <summary>
