@@ -82,8 +82,8 @@ public partial class MainWindow: Gtk.Window
 
 		//Quit
 		Gtk.ImageMenuItem quitMenuItem = new Gtk.ImageMenuItem ("Quit");
-		Gtk.Image nextIcon = new Gtk.Image (Gtk.Stock.Close, Gtk.IconSize.Menu);
-		quitMenuItem.Image = nextIcon;
+		Gtk.Image quitIcon = new Gtk.Image (Gtk.Stock.Close, Gtk.IconSize.Menu);
+		quitMenuItem.Image = quitIcon;
 		popupMenu.Add (quitMenuItem);
 		quitMenuItem.Activated += delegate {
 			SaveIniFile ();
@@ -92,8 +92,8 @@ public partial class MainWindow: Gtk.Window
 
 		//Next
 		Gtk.ImageMenuItem nextMenuItem = new Gtk.ImageMenuItem ("Next");
-		Gtk.Image nextIcon2 = new Gtk.Image (Gtk.Stock.GoForward, Gtk.IconSize.Menu);
-		nextMenuItem.Image = nextIcon2;
+		Gtk.Image nextIcon = new Gtk.Image (Gtk.Stock.GoForward, Gtk.IconSize.Menu);
+		nextMenuItem.Image = nextIcon;
 		popupMenu.Add (nextMenuItem);
 		nextMenuItem.Activated += OnButtonnextClicked;
 
@@ -157,12 +157,12 @@ public partial class MainWindow: Gtk.Window
 	/// file.
 	/// </summary>
 	public void SaveIniFile(){
-		string key ="hrs="+interval.hrs +"\nmin="+interval.min+"\nsec="+interval.sec+"\npath="+background.path+"\nshowtrayicon="+trayIcon.Visible;
+		string iniFileTxt ="hrs="+interval.hrs +"\nmin="+interval.min+"\nsec="+interval.sec+"\npath="+background.path+"\nshowtrayicon="+trayIcon.Visible;
 
 		try {
 
 			System.IO.StreamWriter iFile = new System.IO.StreamWriter("config.ini");
-			iFile.WriteLine(key);
+			iFile.WriteLine(iniFileTxt);
 
 			iFile.Close();
 
