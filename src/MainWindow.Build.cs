@@ -87,7 +87,7 @@ public partial class MainWindow:Gtk.Window
         this.GtkAlignment = new Gtk.Alignment (0F, 0F, 1F, 1F);
         this.GtkAlignment.Name = "GtkAlignment";
         // Indents the folder chooser under its bold frame label.
-        this.GtkAlignment.LeftPadding = ((uint)(12));
+        this.GtkAlignment.LeftPadding = 12;
         // Container child GtkAlignment.Gtk.Container+ContainerChild
         this.filechooserbutton = new Gtk.FileChooserButton (Mono.Unix.Catalog.GetString ("Select A File"), Gtk.FileChooserAction.SelectFolder);
         this.filechooserbutton.Name = "filechooserbutton";
@@ -123,7 +123,7 @@ public partial class MainWindow:Gtk.Window
         this.GtkAlignment1 = new Gtk.Alignment (0F, 0F, 1F, 1F);
         this.GtkAlignment1.Name = "GtkAlignment1";
         // Right padding keeps the spin buttons clear of the window edge.
-        this.GtkAlignment1.RightPadding = ((uint)(25));
+        this.GtkAlignment1.RightPadding = 25;
         // Container child GtkAlignment1.Gtk.Container+ContainerChild
         this.hbox1 = new Gtk.HBox ();
         this.hbox1.Name = "hbox1";
@@ -230,7 +230,7 @@ public partial class MainWindow:Gtk.Window
         // Container child framechange.Gtk.Container+ContainerChild
         this.GtkAlignment2 = new Gtk.Alignment (0F, 0F, 1F, 1F);
         this.GtkAlignment2.Name = "GtkAlignment2";
-        this.GtkAlignment2.LeftPadding = ((uint)(12));
+        this.GtkAlignment2.LeftPadding = 12;
         // Container child GtkAlignment2.Gtk.Container+ContainerChild
         this.hbuttonbox1 = new Gtk.HButtonBox ();
         this.hbuttonbox1.Name = "hbuttonbox1";
