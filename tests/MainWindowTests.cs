@@ -130,10 +130,9 @@ namespace WallShuffle.Tests
                 Widget<CheckButton>("checkbuttonvisibletray").Active = true;
                 Widget<SpinButton>("spinbuttonsec").Value = 7;
 
-                Gdk.Event delete = Gdk.EventHelper.New(Gdk.EventType.Delete);
                 GLib.Idle.Add(delegate {
                     if (!tray)
-                        win.ProcessEvent(delete);
+                        win.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete));
                     else
                     {
                         GLib.Signal.Emit((StatusIcon)typeof(MainWindow).GetField("trayIcon", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "popup-menu", 3u, 0u);
